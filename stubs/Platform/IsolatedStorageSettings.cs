@@ -30,8 +30,6 @@ namespace System.IO.IsolatedStorage
         /// <summary>Throws ArgumentException when the key is already there.</summary>
         public void Add(string key, object value) => values.Add(key, value);
 
-        internal void Clear() => values.Clear();
-
         public void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
