@@ -3,7 +3,6 @@
 // does; `show` prints the current page as text, since nothing is rendered here.
 using System;
 using System.Diagnostics;
-
 using System.Linq;
 using System.Text;
 using System.Threading;
