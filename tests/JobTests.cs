@@ -31,10 +31,11 @@ namespace Tests
         [Fact]
         public void TimeSignalPlaysThreeShortTonesAndALongOneEveryMinute()
         {
+            while (DateTime.Now.Second >= 55) System.Threading.Thread.Sleep(100);
             var phone = Start();
             DateTime now = DateTime.Now;
             double toMinute = 60 - now.Second - now.Millisecond / 1000.0;
-            phone.Wait((toMinute < 4 ? toMinute + 60 : toMinute) + 0.5);
+            phone.Wait(toMinute + 1);
             string shortTone = "Sound: 0.1 s, peak 50 %", longTone = "Sound: 1.0 s, peak 50 %";
             Assert.Equal(new[] { shortTone, shortTone, shortTone, longTone }, Lines("Sound:"));
         }
