@@ -44,10 +44,11 @@ namespace SignalClockPh111
 
                 int HH = checker.getHH();
                 int MM = checker.getMM();
-                // This reverses Convert, so "10:05" becomes 605.
+                // This reverses Convert, so "10:05" becomes 605, returned as the double that
+                // Convert reads.
                 int intJI = HH * 60 + MM;
 
-                return intJI;
+                return (double)intJI;
         }
 
     }

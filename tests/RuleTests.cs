@@ -10,10 +10,15 @@ namespace Tests
         private const string TimeMessage = "Time input format is different.\r\n Format, HH:mm";
 
         [Theory]
-        [InlineData("7:05", 425)]
-        [InlineData("23:59", 1439)]
-        public void TimeTextBecomesMinutes(string text, int minutes) =>
-            Assert.Equal(minutes, new IntToTimeValueConverter().ConvertBack(text, typeof(double), null, null));
+        [InlineData("7:05", 425.0)]
+        [InlineData("23:59", 1439.0)]
+        public void TimeTextBecomesMinutesThatConvertReadsBack(string text, double minutes)
+        {
+            var converter = new IntToTimeValueConverter();
+            object value = converter.ConvertBack(text, typeof(double), null, null);
+            Assert.Equal(minutes, value);
+            Assert.Equal(text, converter.Convert(value, typeof(string), null, null));
+        }
 
         [Theory]
         [InlineData("1005")]
