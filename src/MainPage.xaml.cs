@@ -1023,11 +1023,22 @@ namespace SignalClockPh111
                 uri880 = Application.GetResourceStream(new Uri("Resources/A880Long.wav", UriKind.Relative));
             }
 
+            // The sounds of an earlier call are released before they are replaced.
+            if (soundEffect440 != null)
+            {
+                instance440.Dispose();
+                instance880.Dispose();
+                soundEffect440.Dispose();
+                soundEffect880.Dispose();
+            }
+
             // The resource streams must exist. GetResourceStream returns null for a missing file,
             // and .Stream would then throw here.
             soundEffect440 = SoundEffect.FromStream(uri440.Stream);
+            uri440.Stream.Dispose();
 
             soundEffect880 = SoundEffect.FromStream(uri880.Stream);
+            uri880.Stream.Dispose();
 
             instance440 = null;
             instance440 = soundEffect440.CreateInstance();

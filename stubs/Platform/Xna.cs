@@ -1,5 +1,5 @@
 // Stand-in for XNA's sound (Microsoft.Xna.Framework.Audio): reads a PCM WAV for real; with no
-// speaker here, Play writes the sound's length and peak level.
+// speaker here, Play writes the sound's length and peak level. Play after Dispose throws.
 using System;
 using System.IO;
 using System.Text;
@@ -15,10 +15,11 @@ namespace Microsoft.Xna.Framework
 
 namespace Microsoft.Xna.Framework.Audio
 {
-    public sealed class SoundEffect
+    public sealed class SoundEffect : IDisposable
     {
         private readonly TimeSpan duration;
         private readonly double peak;
+        internal bool disposed;
 
         private SoundEffect(TimeSpan duration, double peak)
         {
@@ -28,10 +29,10 @@ namespace Microsoft.Xna.Framework.Audio
 
         public static float MasterVolume { get; set; } = 1f;
 
-        /// <summary>Reads a 16-bit PCM RIFF/WAVE stream; anything else throws.</summary>
+        /// <summary>Reads a 16-bit PCM RIFF/WAVE stream, left open; anything else throws.</summary>
         public static SoundEffect FromStream(Stream stream)
         {
-            using (var reader = new BinaryReader(stream))
+            using (var reader = new BinaryReader(stream, Encoding.ASCII, true))
             {
                 if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "RIFF") throw new ArgumentException("Not a RIFF file");
                 reader.ReadInt32();
@@ -65,16 +66,25 @@ namespace Microsoft.Xna.Framework.Audio
 
         public SoundEffectInstance CreateInstance() => new SoundEffectInstance(this);
 
+        public void Dispose() => disposed = true;
+
         internal void Play() =>
             Console.WriteLine($"Sound: {duration.TotalSeconds:0.0#} s, peak {Math.Round(peak * MasterVolume * 100)} %");
     }
 
-    public sealed class SoundEffectInstance
+    public sealed class SoundEffectInstance : IDisposable
     {
         private readonly SoundEffect effect;
+        private bool disposed;
         internal SoundEffectInstance(SoundEffect effect) { this.effect = effect; }
 
+        public void Dispose() => disposed = true;
+
         /// <summary>No speaker here: writes one line.</summary>
-        public void Play() => effect.Play();
+        public void Play()
+        {
+            if (disposed || effect.disposed) throw new ObjectDisposedException(nameof(SoundEffectInstance));
+            effect.Play();
+        }
     }
 }
