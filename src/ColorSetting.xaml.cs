@@ -12,7 +12,6 @@ using System.Windows.Shapes;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 
-using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace SignalClockPh111
@@ -311,10 +310,7 @@ namespace SignalClockPh111
             // Non-numeric text is ignored after a message is shown, so the stored colour stays as
             // it was.
             if (!numericCheck(textBoxR.Text)) return;
-            int[] c4 = new int[4];
-            // This overwrites the array allocated on the line before, because RGBcolorGet returns
-            // a new array.
-            c4 = RGBcolorGet(objId);
+            int[] c4 = RGBcolorGet(objId);
             c4[1] = Int32.Parse(textBoxR.Text);
             // colorSet both repaints the preview and stores the new value in the part's v* field.
             colorSet(c4, objId);
@@ -324,8 +320,7 @@ namespace SignalClockPh111
         {
             if (textBoxG.Text == "") textBoxG.Text = "0";
             if (!numericCheck(textBoxG.Text)) return;
-            int[] c4 = new int[4];
-            c4 = RGBcolorGet(objId);
+            int[] c4 = RGBcolorGet(objId);
             c4[2] = Int32.Parse(textBoxG.Text);
             colorSet(c4, objId);
         }
@@ -334,8 +329,7 @@ namespace SignalClockPh111
         {
             if (textBoxB.Text == "") textBoxB.Text = "0";
             if (!numericCheck(textBoxB.Text)) return;
-            int[] c4 = new int[4];
-            c4 = RGBcolorGet(objId);
+            int[] c4 = RGBcolorGet(objId);
             c4[3] = Int32.Parse(textBoxB.Text);
             colorSet(c4, objId);
         }
@@ -344,8 +338,7 @@ namespace SignalClockPh111
         {
             if (textBoxA.Text == "") textBoxA.Text = "0";
             if (!numericCheck(textBoxA.Text)) return;
-            int[] c4 = new int[4];
-            c4 = RGBcolorGet(objId);
+            int[] c4 = RGBcolorGet(objId);
             c4[0] = Int32.Parse(textBoxA.Text);
             colorSet(c4, objId);
         }
