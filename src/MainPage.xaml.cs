@@ -28,8 +28,8 @@ namespace SignalClockPh111
         DateTime soundTime;
         DateTime soundTimeOld;
 
-        StreamResourceInfo uri440;
-        StreamResourceInfo uri880;
+        StreamResourceInfo resource440;
+        StreamResourceInfo resource880;
 
         SoundEffect soundEffect440;
         SoundEffect soundEffect880;
@@ -345,7 +345,7 @@ namespace SignalClockPh111
         private void colorSet()
         {
             Function functionCS = new Function();
-            int[] parseA = new int[4];
+            int[] parseA;
             SolidColorBrush tmpS;
 
             ///////////// 影設定 /////////////
@@ -370,7 +370,7 @@ namespace SignalClockPh111
             startColor.B = tmpS.Color.B;
 
             Color endColor = new Color();
-            endColor.A = (byte)0;
+            endColor.A = 0;
             endColor.R = tmpS.Color.R;
             endColor.G = tmpS.Color.G;
             endColor.B = tmpS.Color.B;
@@ -1009,18 +1009,18 @@ namespace SignalClockPh111
             // MasterVolume is fixed at 1 below.
             if (vLoudness == 1)
             {
-                uri440 = Application.GetResourceStream(new Uri("Resources/A440p4.wav", UriKind.Relative));
-                uri880 = Application.GetResourceStream(new Uri("Resources/A880p4Long.wav", UriKind.Relative));
+                resource440 = Application.GetResourceStream(new Uri("Resources/A440p4.wav", UriKind.Relative));
+                resource880 = Application.GetResourceStream(new Uri("Resources/A880p4Long.wav", UriKind.Relative));
             }
             else if (vLoudness == 2)
             {
-                uri440 = Application.GetResourceStream(new Uri("Resources/A440p2.wav", UriKind.Relative));
-                uri880 = Application.GetResourceStream(new Uri("Resources/A880p2Long.wav", UriKind.Relative));
+                resource440 = Application.GetResourceStream(new Uri("Resources/A440p2.wav", UriKind.Relative));
+                resource880 = Application.GetResourceStream(new Uri("Resources/A880p2Long.wav", UriKind.Relative));
             }
             else
             {
-                uri440 = Application.GetResourceStream(new Uri("Resources/A440.wav", UriKind.Relative));
-                uri880 = Application.GetResourceStream(new Uri("Resources/A880Long.wav", UriKind.Relative));
+                resource440 = Application.GetResourceStream(new Uri("Resources/A440.wav", UriKind.Relative));
+                resource880 = Application.GetResourceStream(new Uri("Resources/A880Long.wav", UriKind.Relative));
             }
 
             // The sounds of an earlier call are released before they are replaced.
@@ -1034,16 +1034,14 @@ namespace SignalClockPh111
 
             // The resource streams must exist. GetResourceStream returns null for a missing file,
             // and .Stream would then throw here.
-            soundEffect440 = SoundEffect.FromStream(uri440.Stream);
-            uri440.Stream.Dispose();
+            soundEffect440 = SoundEffect.FromStream(resource440.Stream);
+            resource440.Stream.Dispose();
 
-            soundEffect880 = SoundEffect.FromStream(uri880.Stream);
-            uri880.Stream.Dispose();
+            soundEffect880 = SoundEffect.FromStream(resource880.Stream);
+            resource880.Stream.Dispose();
 
-            instance440 = null;
             instance440 = soundEffect440.CreateInstance();
 
-            instance880 = null;
             instance880 = soundEffect880.CreateInstance();
 
             SoundEffect.MasterVolume = 1f; // マスターボリューム
