@@ -18,16 +18,14 @@ namespace SignalClockPh111
             // DateTime throws for 1440 or more minutes and for negative input, since the hour must
             // be 0 to 23. For example, 605 gives hour 10 and minute 5, shown as "10:05".
             DateTime sample = new DateTime(1,1,1,HH,MM,0);
-            string timeText = sample.Hour.ToString("#0") +":" + sample.Minute.ToString("00");
-            return timeText;
+            return sample.Hour.ToString("#0") +":" + sample.Minute.ToString("00");
         }
         public DateTime Convert(Object value)
         {
             int val = (int)(Double)value;
             int HH = val / 60;
             int MM = val - (HH * 60);
-            DateTime sample = new DateTime(1,1,1,HH,MM,0);
-            return sample;
+            return new DateTime(1,1,1,HH,MM,0);
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -46,9 +44,7 @@ namespace SignalClockPh111
                 int MM = checker.getMM();
                 // This reverses Convert, so "10:05" becomes 605, returned as the double that
                 // Convert reads.
-                int intJI = HH * 60 + MM;
-
-                return (double)intJI;
+                return (double)(HH * 60 + MM);
         }
 
     }
@@ -70,9 +66,7 @@ namespace SignalClockPh111
                     outed = int.Parse(value.ToString());
                 }
                 // This is returned as a double to match the double that Convert reads.
-                double outval = outed;
-
-                return outval;
+                return (double)outed;
         }
 
     }
