@@ -6,11 +6,7 @@ namespace SignalClockPh111
         //ARGBのString化
         public string ARGB_ArrayToString(int[] a)
         {
-            //変数
-            string r = a[0].ToString("000") + a[1].ToString("000") + a[2].ToString("000") + a[3].ToString("000");
-
-            //return
-            return r;
+            return a[0].ToString("000") + a[1].ToString("000") + a[2].ToString("000") + a[3].ToString("000");
         }
 
         //ARGBをString→配列に戻す

@@ -19,11 +19,8 @@ namespace SignalClockPh111
         //時間フォーマットチェック   return:true/false msg:エラー時のメッセージ
         public bool check(string value, ref string msg)
         {
-            //変数
-            string d = (string)value;
-
             //:で分割
-            string[] word = d.Split(':');
+            string[] word = value.Split(':');
 
             //HHとmmに分割されているか？
             if (word.Length != 2)
@@ -50,19 +47,19 @@ namespace SignalClockPh111
             Boolean chkdChr = false;
             // Every character other than a digit or colon is rejected, so signs, spaces and
             // full-width digits never reach int.Parse below.
-            for (int i = d.Length, j = 0; j < i; j++)
+            for (int j = 0; j < value.Length; j++)
             {
-                if (d.Substring(j, 1) == ":"){ }
-                else if (d.Substring(j, 1) == "0"){ }
-                else if (d.Substring(j, 1) == "1"){ }
-                else if (d.Substring(j, 1) == "2"){ }
-                else if (d.Substring(j, 1) == "3"){ }
-                else if (d.Substring(j, 1) == "4"){ }
-                else if (d.Substring(j, 1) == "5"){ }
-                else if (d.Substring(j, 1) == "6"){ }
-                else if (d.Substring(j, 1) == "7"){ }
-                else if (d.Substring(j, 1) == "8"){ }
-                else if (d.Substring(j, 1) == "9"){ }
+                if (value.Substring(j, 1) == ":"){ }
+                else if (value.Substring(j, 1) == "0"){ }
+                else if (value.Substring(j, 1) == "1"){ }
+                else if (value.Substring(j, 1) == "2"){ }
+                else if (value.Substring(j, 1) == "3"){ }
+                else if (value.Substring(j, 1) == "4"){ }
+                else if (value.Substring(j, 1) == "5"){ }
+                else if (value.Substring(j, 1) == "6"){ }
+                else if (value.Substring(j, 1) == "7"){ }
+                else if (value.Substring(j, 1) == "8"){ }
+                else if (value.Substring(j, 1) == "9"){ }
                 else
                 {
                     chkdChr = true;
