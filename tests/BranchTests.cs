@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The branches and error paths the jobs rest on.</summary>
+    /// <summary>The branches and error paths the features rest on.</summary>
     public class BranchTests : PhoneTest
     {
         [Fact]

@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>One test a job, through the app as the host starts it and delivers input.</summary>
-    public class JobTests : PhoneTest
+    /// <summary>One test per feature, through the app as the host starts it and delivers input.</summary>
+    public class FeatureTests : PhoneTest
     {
         [Fact]
         public void ClockFaceDrawsTheHandsDateAndDefaultColours()
